@@ -47,7 +47,7 @@ public class Controls : MonoBehaviour {
 	private bool stop_warning_flash_check;
 	private bool wave_check;
 	private bool attack_check, attack_delete_check;
-	private bool reset_wave_check;
+	private bool reset_wave_check = true;
 	private bool shop_check;
 	private bool pre_stage_check, pre_stage_delete_check;
 	private bool is_playing_test;
@@ -120,8 +120,32 @@ public class Controls : MonoBehaviour {
 
 	public GameOverUI NewGameOverUI;
 
-	// Use this for initialization
+	/// <summary>
+	/// Every way into a run loads this scene, so the statics, which outlive the scene load, are put
+	/// back to their start values here or the new run would inherit the old one.
+	/// </summary>
 	void Start () {
+		ScoringSystem.the_score = 0;
+		PowerUpRotation.number_of_powerups = 0;
+		OrbWeaponBlue.reserves = 1000;
+		OrbWeaponPurple.reserves = 1000;
+		OrbWeaponRed.reserves = 1000;
+		OrbMissile.number_of_missiles = 0;
+		total_number_of_enemies_killed = 0;
+		number_of_small_enemies_killed = 0;
+		number_of_small_enemies2_killed = 0;
+		number_of_small_red_enemies_killed = 0;
+		number_of_big_enemies_killed = 0;
+		number_of_mini_enemies_killed = 0;
+		enemies_count = 0;
+		speed_control = 0;
+		wave = 1;
+		health = 100;
+		weapon_colour = "blue";
+		the_boost = 100; 
+		is_pre_stage = true;
+		is_big_enemy_active = false;
+		DeathScript.dead = false;
 		controller = GetComponent<CharacterController> ();
 		ShopRender = Shop.GetComponent<CanvasRenderer> ();
 		is_playing = true;
@@ -370,34 +394,13 @@ public class Controls : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Statics outlive the scene load, so each one the game uses must be put back to its start
-	/// value here or the new run inherits the old one.
+	/// Restarts the run; Start puts the statics back when the level has loaded.
 	/// </summary>
 	public void LoadLevel1(){
 		Application.LoadLevel (1);
-		ScoringSystem.the_score = 0;
-		PowerUpRotation.number_of_powerups = 0;
-		OrbWeaponBlue.reserves = 1000;
-		OrbWeaponPurple.reserves = 1000;
-		OrbWeaponRed.reserves = 1000;
-		OrbMissile.number_of_missiles = 0;
-		total_number_of_enemies_killed = 0;
-		number_of_small_enemies_killed = 0;
-		number_of_small_enemies2_killed = 0;
-		number_of_small_red_enemies_killed = 0;
-		number_of_big_enemies_killed = 0;
-		enemies_count = 0;
-		speed_control = 0;
-		wave = 1;
-		health = 100;
-		weapon_colour = "blue";
-		the_boost = 100; 
 		number_of_bombs = 3;
-		is_pre_stage = true;
 		gameObject.SetActive (true);
-		is_playing = true;
 		NewGameOverUI.gameObject.SetActive (false);
-		is_big_enemy_active = false;
 		// Left false after a restart, so the death check in SlowUpdate does not call DestroyPlayer
 		// again in that run.
 		is_playing_test = false;
@@ -442,6 +445,7 @@ public class Controls : MonoBehaviour {
 	}
 	void DestroyPlayer() {
 		Instantiate (NewExplosion2D, transform.position, transform.rotation);
+		DeathScript.dead = true;
 
 		// Results are saved only when this run reached a higher wave than the stored one; all the
 		// kill counts are saved together with that wave.
@@ -573,6 +577,7 @@ public class Controls : MonoBehaviour {
 		weapon_begin = true;
 		PreStageAttackDelete ();
 		Wave (wave);
+		WeaponCrystalDeploy ();
 		first_stage_check = false;
 		pre_stage_delete_check = false;
 		attack_delete_check = true;

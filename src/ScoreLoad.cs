@@ -18,7 +18,7 @@ public class ScoreLoad : MonoBehaviour
         // GetInt returns 0 when no wave has been saved yet.
         wave_load = PlayerPrefs.GetInt("Waves").ToString();
             
-            score_load = PlayerPrefs.GetString("HighScore");
+            score_load = PlayerPrefs.GetInt("Highscore").ToString();
            
             HighScoreDisplay.GetComponent<Text>().text = "HIGH SCORE: " + score_load;
 

@@ -359,9 +359,6 @@ namespace UnityEngine
 
         public static int GetInt(string key) => Values.TryGetValue(key, out int value) ? value : 0;
 
-        /// <summary>Only ints are stored, and a key of another type reads as empty, as in Unity.</summary>
-        public static string GetString(string key) => "";
-
         public static void SetInt(string key, int value)
         {
             Values[key] = value;

@@ -65,7 +65,7 @@ namespace UnityEngine
             for (Type type = from.GetType(); type != typeof(Object); type = type.BaseType)
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if ((field.Attributes & FieldAttributes.NotSerialized) != 0) continue;
+                    if (field.IsDefined(typeof(NonSerializedAttribute))) continue;
                     if (type.Assembly != typeof(Object).Assembly && !field.IsPublic && field.GetCustomAttribute<SerializeField>() == null) continue;
                     object value = field.GetValue(from);
                     if (value is Object obj && map.TryGetValue(obj, out Object counterpart)) value = counterpart;
