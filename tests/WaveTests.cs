@@ -20,9 +20,9 @@ public class WaveTests : Game
         var crystals = new HashSet<GameObject>();
         void Watch(float seconds)
         {
-            for (int tenth = 0; tenth < seconds * 10 - 0.5f; tenth++)
+            for (int frame = 0; frame < seconds * 60 - 0.5f; frame++)
             {
-                Play("wait 0.1");
+                Play("wait 0.01");
                 spawned.UnionWith(Enemies);
                 crystals.UnionWith(Active("WeaponCrystal(Clone)"));
             }
