@@ -36,6 +36,7 @@ namespace UnityEngine
         static bool building;
         static List<string> drawing = new List<string>();
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+        static readonly HashSet<string> logged = new HashSet<string>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
         internal sealed class Invocation
@@ -195,8 +196,19 @@ namespace UnityEngine
             return methods[(type, name, parameters)] = found;
         }
 
-        static void Call(MonoBehaviour behaviour, string name, params object[] args) =>
-            Method(behaviour.GetType(), name, args.Length)?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, args, null);
+        /// <summary>As in Unity, an exception in a script is logged and the frame goes on.</summary>
+        static void Call(MonoBehaviour behaviour, string name, params object[] args)
+        {
+            try { Method(behaviour.GetType(), name, args.Length)?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, args, null); }
+            catch (Exception e) { Log(e); }
+        }
+
+        /// <summary>Each distinct error is printed once, as Unity's console collapses them.</summary>
+        static void Log(Exception e)
+        {
+            string error = e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace?.Split('\n')[0];
+            if (logged.Add(error)) Console.Error.WriteLine(error);
+        }
 
         static IEnumerable<MonoBehaviour> Behaviours(bool started) =>
             objects.ToArray().SelectMany(go => go.components.OfType<MonoBehaviour>().ToArray())
@@ -277,7 +289,8 @@ namespace UnityEngine
         /// <summary>Runs the coroutine to its next yield; false once it has ended.</summary>
         static bool Advance(Routine coroutine)
         {
-            if (!coroutine.routine.MoveNext()) return false;
+            try { if (!coroutine.routine.MoveNext()) return false; }
+            catch (Exception e) { Log(e); return false; }
             object wait = coroutine.routine.Current;
             coroutine.frame = frame;
             coroutine.until = (wait as WaitUntil)?.predicate;

@@ -14,11 +14,10 @@ namespace UnityEngine
 
         public virtual string name { get; set; }
 
-        /// <summary>Takes effect at the end of the frame, or at once while a scene is replaced.</summary>
+        /// <summary>Destroys a GameObject at the end of the frame.</summary>
         public static void Destroy(Object obj)
         {
-            GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-            if (go != null) Engine.destroying.Add(go);
+            if (obj is GameObject go) Engine.destroying.Add(go);
         }
 
         public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null, Quaternion.identity);
