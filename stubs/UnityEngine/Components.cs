@@ -94,15 +94,14 @@ namespace UnityEngine
 
     public class Animator : Behaviour { }
 
-    /// <summary>No sound: Play and Stop only mark it playing or not.</summary>
+    /// <summary>No sound: Play and Stop do nothing, and time is a plain value.</summary>
     public class AudioSource : Behaviour
     {
         public float time;
-        public bool isPlaying;
 
-        public void Play() => isPlaying = true;
+        public void Play() { }
 
-        public void Stop() => isPlaying = false;
+        public void Stop() { }
     }
 
     public class YieldInstruction { }
