@@ -43,9 +43,8 @@ namespace UnityEngine
 
     public class CharacterController : Collider
     {
-        public float radius = 0.5f, height = 2;
-
-        internal override Vector3 Size => new Vector3(radius * 2, height, radius * 2);
+        /// <summary>The box of Unity's default capsule: radius 0.5, height 2.</summary>
+        internal override Vector3 Size => new Vector3(1, 2, 1);
 
         /// <summary>Moves its transform, axis by axis, short of the colliders that are not triggers.</summary>
         public void Move(Vector3 motion)

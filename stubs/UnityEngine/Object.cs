@@ -221,8 +221,6 @@ namespace UnityEngine
             }
         }
 
-        internal Transform root => parentTransform == null ? this : parentTransform.root;
-
         internal Vector3 lossyScale => parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
 
         public Vector3 position
