@@ -261,8 +261,8 @@ public static class Scenes
         GameObject background = Make("Background");
         background.AddComponent<MeshRenderer>().materials = new[] { new Material() };
         background.AddComponent<ScrollUV>();
-        Box(Make("Ceiling", y: 3), 22, 1, false);
-        Box(Make("Ground", y: -5), 22, 1, false);
+        Box(Make("Ceiling", x: 6.5f, y: 3), 22, 1, false);
+        Box(Make("Ground", x: 6.5f, y: -5), 22, 1, false);
         Box(Make("LeftWall", x: -4.5f), 1, 10, false);
         Box(Make("RightWall", x: 17.5f), 1, 10, false);
         T Pickup<T>(string name, float x, float y) where T : MonoBehaviour, new()

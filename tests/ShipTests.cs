@@ -13,6 +13,13 @@ public class ShipTests : Game
         Vector3 moved = Ship.transform.position;
         Assert.InRange(moved.x - start.x, 1.7f, 1.9f);
         Assert.InRange(start.y - moved.y, 1.7f, 1.9f);
+
+        // At the right of the play area, held down and then up, Ground and Ceiling stop the ship.
+        Play("axis Horizontal 1", "wait 1.5", "axis Horizontal 0", "axis Vertical -1", "wait 2");
+        Assert.InRange(Ship.transform.position.x, 12f, 17f);
+        Assert.InRange(Ship.transform.position.y, -4.5f, 2.5f);
+        Play("axis Vertical 1", "wait 3", "axis Vertical 0");
+        Assert.InRange(Ship.transform.position.y, -4.5f, 2.5f);
     }
 
     [Fact]
