@@ -246,7 +246,7 @@ public class Controls : MonoBehaviour {
 				StartCoroutine (BoostingSound ());
 			}
 			if (CrossPlatformInputManager.GetButtonDown("Bomb")) {
-				StartCoroutine (BombAnimation ());
+				Wrapper ();
 			}
 			controller.Move(moveDirection * Time.deltaTime);
 
@@ -377,8 +377,7 @@ public class Controls : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Used by the bomb button; unlike the "Bomb" input in Update, this path checks and spends a
-	/// bomb.
+	/// Used by the bomb button and the "Bomb" input in Update; each checks and spends a bomb.
 	/// </summary>
 	public void Wrapper() {
 		if (number_of_bombs > 0) {

@@ -129,6 +129,7 @@ public class Enemy2 : AI
 			Instantiate(Explosion2, new Vector3(base.transform.position.x - 0.8f, base.transform.position.y + 0.2f, base.transform.position.z), base.transform.rotation);
 			Destroy(gameObject);
 			Controls.enemies_count--;
+			is_object_destroyed = true;
 		}
 	}
 	

@@ -53,9 +53,10 @@ public class EnemyMiniRed : AI
 	private void Update()
 	{
 		// Points the ship's up axis at the player and then moves along it, so it chases at
-		// horizontal_speed units per second.
-		This.transform.up = Player.transform.position - This.transform.position;
-		This.transform.Translate((This.transform.up * horizontal_speed) * Time.deltaTime);
+		// horizontal_speed units per second. With no player it flies on along its last heading.
+		if (Player != null)
+			This.transform.up = Player.transform.position - This.transform.position;
+		This.transform.Translate((Vector3.up * horizontal_speed) * Time.deltaTime);
 	}
 	
 	private void Fire()

@@ -8,14 +8,10 @@ public class EnemyProjectile: MonoBehaviour
 {
 	private byte speed = (byte) (10 + Controls.speed_control);
 	
-	private void Start()
-	{
-		InvokeRepeating("Update60", 0, 0.005f);
-	}
-	
 	private void OnEnable()
 	{
-		// Scheduled on each enable, so a reused shot gets a fresh 2-second lifetime.
+		// Scheduled on each enable, so a reused shot gets a fresh 2-second lifetime and bomb check.
+		InvokeRepeating("Update60", 0, 0.005f);
 		Invoke ("Destroy", 2f);
 	}
 	
@@ -26,8 +22,7 @@ public class EnemyProjectile: MonoBehaviour
 
 	private void OnDisable()
 	{
-		// Clears the pending lifetime call and also the repeating bomb check started in Start;
-		// Start does not run again on reuse, so that check stops.
+		// Clears the pending lifetime call and the repeating bomb check; OnEnable starts both again.
 		CancelInvoke();
 	}
 	

@@ -139,8 +139,9 @@ public class EnemySmallRed : AI
 			is_object_destroyed = true;
 		}
 		
-		// Leaving the screen removes the ship without scoring.
-		if (base.transform.position.x < -3)
+		// Leaving the screen removes the ship without scoring; a ship killed on this tick has
+		// already been counted down.
+		if (base.transform.position.x < -3 && !is_object_destroyed)
 		{
 			Destroy(gameObject);
 			Controls.enemies_count--;

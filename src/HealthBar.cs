@@ -42,11 +42,11 @@ public class HealthBar : MonoBehaviour
     void UpdateHealthBar()
     {
         health_value = Controls.health;
-        // Negative health leaves bar and text at their last values. Zero is shown, and anti_ratio
-        // becomes infinity without an exception.
+        // Negative health is shown as zero, and anti_ratio then becomes infinity without an
+        // exception.
         if (health_value < 0)
         {
-            return;
+            health_value = 0;
         }
         if (health_value > max_health_value)
         {

@@ -8,13 +8,9 @@ public class ProjectileEnemyMini : MonoBehaviour
 	private byte speed = (byte)(15 + Controls.speed_control);
 	private byte damage = 10;
 
-	void Awake ()
-	{
-		InvokeRepeating ("SlowUpdate", 0, 0.1f);
-	}
-
 	void OnEnable ()
 	{
+		InvokeRepeating ("SlowUpdate", 0, 0.1f);
 		if (BigEnemy.is_bigenemy_mini_bullet) {
 			Invoke ("Deactivate", 2f);
 		} else {
@@ -34,7 +30,7 @@ public class ProjectileEnemyMini : MonoBehaviour
 
 	void OnDisable ()
 	{
-		// Clears the pending two-second timer so a reused bullet starts a fresh one in OnEnable.
+		// Clears the pending two-second timer and the bomb check; OnEnable starts both afresh.
 		CancelInvoke ();
 	}
 
@@ -53,7 +49,11 @@ public class ProjectileEnemyMini : MonoBehaviour
 	void OnTriggerEnter (Collider col)
 	{
 		if (col.GetComponent<Collider> ().name == "RocketCollider") {
-			gameObject.SetActive (false);
+			if (BigEnemy.is_bigenemy_mini_bullet) {
+				Deactivate ();
+			} else {
+				Destroy ();
+			}
 			Controls.health -= damage;
 		}
 	}

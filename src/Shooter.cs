@@ -158,12 +158,11 @@ public class Shooter : MonoBehaviour
 
     /// <summary>
     /// Fires paired missiles at level 1 or quad missiles at level 2 and up; nothing happens at 0.
-    /// At most one group fires per call, and none when every group is still active.
+    /// At most one group fires per call, and none when every group still has a missile in flight.
     /// </summary>
     public virtual void FireMissiles()
     {
-        // Pairs use slots (0,1), (2,3), (4,5), (6,7); only the first slot of each pair is checked
-        // for being free.
+        // Pairs use slots (0,1), (2,3), (4,5), (6,7); a pair is used only when both slots are free.
         if (OrbMissile.number_of_missiles == 1) //Double missiles
         {
             byte i = 0;
@@ -171,7 +170,7 @@ public class Shooter : MonoBehaviour
             // list end.
             for (byte j = 1; j < Missiles.Count; j = (byte)(j + 2))
             {
-                if (!Missiles[i].activeInHierarchy)
+                if (!Missiles[i].activeInHierarchy && !Missiles[j].activeInHierarchy)
                 {
                     Missiles[i].transform.position = muzzle2.position;
                     Missiles[i].transform.rotation = muzzle2.rotation; //Up
@@ -192,7 +191,7 @@ public class Shooter : MonoBehaviour
 
             for (byte l = 3; l < Missiles.Count; l = (byte)(l + 4))
             {
-                if (!Missiles[i].activeInHierarchy)
+                if (!Missiles[i].activeInHierarchy && !Missiles[j].activeInHierarchy && !Missiles[k].activeInHierarchy && !Missiles[l].activeInHierarchy)
                 {
                     Missiles[i].transform.position = muzzle2.position;
                     // Up and down missiles use fixed angles, while the two forward ones copy their
@@ -240,9 +239,7 @@ public class Shooter : MonoBehaviour
                
                 for (byte l = 2; l < bullets.Count; l = (byte)(l + 3))
                 {
-                        // Only the two side bullets are checked here; the centre bullet l is
-                        // reused even if still in flight.
-                        if (!bullets[i].activeInHierarchy && !bullets[j].activeInHierarchy)
+                        if (!bullets[i].activeInHierarchy && !bullets[j].activeInHierarchy && !bullets[l].activeInHierarchy)
                          {
                             bullets[i].transform.position = muzzle4.position;
                             // Euler x of plus or minus 5 fans the pair either side of straight

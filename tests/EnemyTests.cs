@@ -58,5 +58,31 @@ public class EnemyTests : Game
         Shoot("Rocket(Clone)", edge.transform.position);
         Play("wait 0.15");
         Assert.Equal((score + 500, 5), (ScoringSystem.the_score, (int)Controls.enemies_count));
+        Enemy2 leaving = SpawnEnemy<Enemy2>(0.2f, 2);
+        Play("wait 0.05");
+        Spawn(Ship.JetRifle.SuperBoost, leaving.transform.position);
+        Play("wait 0.15");
+        Assert.Equal((score + 500, 4, 2), (ScoringSystem.the_score, (int)Controls.enemies_count, (int)Controls.number_of_small_enemies2_killed));
+    }
+
+    [Fact]
+    public void AMiniChasesTheShipAndFliesOnOnceItIsGone()
+    {
+        StartGame();
+        Silence();
+        EnemyMiniRed mini = SpawnEnemy<EnemyMiniRed>(Ship.transform.position.x + 6, Ship.transform.position.y + 3);
+        float Gap() => (mini.transform.position - Ship.transform.position).magnitude;
+        Play("wait 0.05");
+        float gap = Gap();
+        Play("wait 0.2");
+        Assert.InRange(gap - Gap(), 1.3f, 1.5f);
+
+        Controls.health = 0;
+        Play("wait 0.2");
+        EnemyMiniRed late = SpawnEnemy<EnemyMiniRed>(8, 0);
+        Play("wait 0.05");
+        float y = late.transform.position.y;
+        Play("wait 0.2");
+        Assert.InRange(late.transform.position.y - y, 1.3f, 1.5f);
     }
 }

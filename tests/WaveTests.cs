@@ -78,8 +78,11 @@ public class WaveTests : Game
         Assert.NotEmpty(Active("EnemyProjectile(Clone)"));
         Assert.NotEmpty(Active("ProjectileEnemyMini(Clone)"));
 
+        // By then its first shots are back from the pool, and the bomb clears them too.
+        Play("wait 1.2");
         int score = ScoringSystem.the_score;
         Play("click Controls.Wrapper", "wait 0.2");
+        Assert.Empty(GameObject.FindGameObjectsWithTag("EnemyProjectile"));
         Assert.False(boss);
         Assert.Equal(score + 10000, ScoringSystem.the_score);
         Assert.Equal(1, Controls.number_of_big_enemies_killed);

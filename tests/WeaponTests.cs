@@ -69,6 +69,30 @@ public class WeaponTests : Game
     }
 
     [Fact]
+    public void AVolleyOrMissileGroupIsReusedOnlyWhenNoneOfItFlies()
+    {
+        StartGame();
+        Silence();
+        // Level 0: both side bullets hit, as a hit turns them off, while the centre one flies on.
+        Ship.JetRifle.Fire();
+        GameObject[] volley = Active("LaserBullet(Clone)");
+        volley[0].SetActive(false);
+        volley[1].SetActive(false);
+        Ship.JetRifle.Fire();
+        Assert.Equal(4, Active("LaserBullet(Clone)").Length);
+
+        // The first missile of a pair hits; the next pair and then a group of four take free slots.
+        OrbMissile.number_of_missiles = 1;
+        Ship.JetRifle.FireMissiles();
+        Active("Rocket(Clone)")[0].SetActive(false);
+        Ship.JetRifle.FireMissiles();
+        Assert.Equal(3, Active("Rocket(Clone)").Length);
+        OrbMissile.number_of_missiles = 2;
+        Ship.JetRifle.FireMissiles();
+        Assert.Equal(7, Active("Rocket(Clone)").Length);
+    }
+
+    [Fact]
     public void SuperBoostFiresThreeShotsWhenReadyOnly()
     {
         StartGame();
@@ -107,15 +131,14 @@ public class WeaponTests : Game
         Play("wait 2.2");
         Assert.False(Controls.is_bombing);
 
-        Play("click Controls.Wrapper", "click Controls.Wrapper", "wait 2.5");
-        Play("click Controls.Wrapper", "wait 0.2");
-        Assert.False(Controls.is_bombing);
-        Assert.Equal("0", Text("Canvas/Bombs"));
-
+        // The Bomb key spends one as the button does, and neither fires with none left.
         Play("press Bomb", "wait 0.01");
         Assert.True(Controls.is_bombing);
         Assert.NotNull(GameObject.Find("Canvas/BombQuad"));
         Play("wait 2.5");
+        Assert.Equal("1", Text("Canvas/Bombs"));
+        Play("click Controls.Wrapper", "wait 2.5");
+        Play("click Controls.Wrapper", "press Bomb", "wait 0.2");
         Assert.False(Controls.is_bombing);
         Assert.Equal("0", Text("Canvas/Bombs"));
     }
