@@ -159,16 +159,15 @@ public class BigEnemy : MonoBehaviour {
         is_attacking = false;
         Controls.is_big_enemy_active = false;
 
-        var Explosion2_loc = BigExplosion;
-        Vector3 Explosion2_loc_distanced = new Vector3(transform.position.x - 1.3f, transform.position.y + 0.3f, transform.position.z);
+        Vector3 explosion_position = new Vector3(transform.position.x - 1.3f, transform.position.y + 0.3f, transform.position.z);
         // Moves the boss to the explosion point so the points text is placed from that shifted
         // position.
-        transform.position = Explosion2_loc_distanced;
-        Instantiate(Explosion2_loc, Explosion2_loc_distanced, transform.rotation);
+        transform.position = explosion_position;
+        Instantiate(BigExplosion, explosion_position, transform.rotation);
 
         // Sets the shared points value before the text is spawned.
         PointsScript.points = enemy_points;
-        PointsScript tmp2 = Instantiate(NewPointsText, NewPointsText.transform.position + transform.position, transform.rotation) as PointsScript;
+        Instantiate(NewPointsText, NewPointsText.transform.position + transform.position, transform.rotation);
         
         ExplosionSound.Play();
         Controls.is_big_enemy_active = false;

@@ -39,13 +39,13 @@ public class BigEnemyShoot : MonoBehaviour {
 		BigEnemyMiniBullets = new List<GameObject>();
 		for(byte i = 0; i < pooled_amount; i++)
 		{
-			GameObject obj = (GameObject)Instantiate(EnemyProjectile.transform.gameObject);
+			GameObject obj = Instantiate(EnemyProjectile.transform.gameObject);
 			obj.SetActive(false);
 			BigEnemyBullets.Add(obj);
 		}
 		for(byte i = 0; i < mini_pooled_amount; i++)
 		{
-			GameObject obj = (GameObject)Instantiate(EnemyProjectileMini.transform.gameObject);
+			GameObject obj = Instantiate(EnemyProjectileMini.transform.gameObject);
 			obj.SetActive(false);
 			BigEnemyMiniBullets.Add(obj);
 		}

@@ -17,7 +17,7 @@ public class EnemyProjectile: MonoBehaviour
 	
 	private void Destroy()
 	{
-		gameObject.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	private void OnDisable()

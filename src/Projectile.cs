@@ -20,7 +20,7 @@ public class Projectile : MonoBehaviour
 
     void Destroy()
     {
-        gameObject.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
     void OnDisable ()

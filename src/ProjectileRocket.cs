@@ -33,7 +33,7 @@ public class ProjectileRocket : MonoBehaviour
 
     void Destroy()
     {
-        gameObject.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
     void OnDisable ()

@@ -168,7 +168,7 @@ public class Shooter : MonoBehaviour
             byte i = 0;
             // j is the odd partner of i, so i trails it by one; the loop ends when j passes the
             // list end.
-            for (byte j = 1; j < Missiles.Count; j = (byte)(j + 2))
+            for (byte j = 1; j < Missiles.Count; j += 2)
             {
                 if (!Missiles[i].activeInHierarchy && !Missiles[j].activeInHierarchy)
                 {
@@ -182,14 +182,14 @@ public class Shooter : MonoBehaviour
 
                     break;
                 }
-                i = (byte)(i + 2);
+                i += 2;
             }
         }
         else if (OrbMissile.number_of_missiles >= 2) // Quad Missiles
         {
             byte i = 0, j = 1, k = 2;
 
-            for (byte l = 3; l < Missiles.Count; l = (byte)(l + 4))
+            for (byte l = 3; l < Missiles.Count; l += 4)
             {
                 if (!Missiles[i].activeInHierarchy && !Missiles[j].activeInHierarchy && !Missiles[k].activeInHierarchy && !Missiles[l].activeInHierarchy)
                 {
@@ -213,9 +213,9 @@ public class Shooter : MonoBehaviour
                     Missiles[l].SetActive(true);
                     break;
                 }
-                i = (byte)(i + 4);
-                j = (byte)(j + 4);
-                k = (byte)(k + 4);
+                i += 4;
+                j += 4;
+                k += 4;
             }
         }
     }
@@ -237,7 +237,7 @@ public class Shooter : MonoBehaviour
                 // last index is past the pool end, so a partial slice is never used.
                 byte i = 0, j = 1;
                
-                for (byte l = 2; l < bullets.Count; l = (byte)(l + 3))
+                for (byte l = 2; l < bullets.Count; l += 3)
                 {
                         if (!bullets[i].activeInHierarchy && !bullets[j].activeInHierarchy && !bullets[l].activeInHierarchy)
                          {
@@ -256,8 +256,8 @@ public class Shooter : MonoBehaviour
                             bullets[l].SetActive(true);
                         break;
                         }
-                    i = (byte)(i + 3);
-                    j = (byte)(j + 3);
+                    i += 3;
+                    j += 3;
                 }
             }
 
@@ -267,7 +267,7 @@ public class Shooter : MonoBehaviour
 
             // Five-bullet slices start at 0, 5, 10...; m is the last index. With 60 bullets this
             // gives 12 volleys.
-            for (byte m = 4; m < bullets.Count; m = (byte)(m + 5))
+            for (byte m = 4; m < bullets.Count; m += 5)
             {
                 if (!bullets[i].activeInHierarchy && !bullets[j].activeInHierarchy && !bullets[k].activeInHierarchy && !bullets[l].activeInHierarchy && !bullets[m].activeInHierarchy)
                 {
@@ -292,10 +292,10 @@ public class Shooter : MonoBehaviour
                         break;
 
                     }
-                i = (byte)(i + 5);
-                j = (byte)(j + 5);
-                k = (byte)(k + 5);
-                l = (byte)(l + 5);
+                i += 5;
+                j += 5;
+                k += 5;
+                l += 5;
             }
         }
 
@@ -339,13 +339,13 @@ public class Shooter : MonoBehaviour
                         break;
 
                     }
-                i = (byte)(i + 7);
-                j = (byte)(j + 7);
-                k = (byte)(k + 7);
-                l = (byte)(l + 7);
-                m = (byte)(m + 7);
-                n = (byte)(n + 7);
-                rect_n = (byte)(rect_n + 7);
+                i += 7;
+                j += 7;
+                k += 7;
+                l += 7;
+                m += 7;
+                n += 7;
+                rect_n += 7;
             }
         }
 
@@ -354,7 +354,7 @@ public class Shooter : MonoBehaviour
             byte i = 0, j = 1, k = 2, l = 3, m = 4, n = 5, o = 6, p = 7;
 
             // Nine-bullet slices: 6 fit in 60, indices 0 to 53.
-            for (byte q = 8; q < bullets.Count; q = (byte)(q + 9))
+            for (byte q = 8; q < bullets.Count; q += 9)
             {
                 if ((!bullets[i].activeInHierarchy && !bullets[j].activeInHierarchy) && (!bullets[k].activeInHierarchy && !bullets[l].activeInHierarchy) && (!bullets[m].activeInHierarchy && !bullets[n].activeInHierarchy)
                     && (!bullets[o].activeInHierarchy && !bullets[p].activeInHierarchy) && (!bullets[q].activeInHierarchy))
@@ -394,14 +394,14 @@ public class Shooter : MonoBehaviour
                        break;
 
                     }
-                i = (byte)(i + 9);
-                j = (byte)(j + 9);
-                k = (byte)(k + 9);
-                l = (byte)(l + 9);
-                m = (byte)(m + 9);
-                n = (byte)(n + 9);
-                o = (byte)(o + 9);
-                p = (byte)(p + 9);
+                i += 9;
+                j += 9;
+                k += 9;
+                l += 9;
+                m += 9;
+                n += 9;
+                o += 9;
+                p += 9;
             }
         }
 
@@ -411,7 +411,7 @@ public class Shooter : MonoBehaviour
             byte i = 0, j = 1, k = 2, l = 3, m = 4, n = 5, o = 6, p = 7, q = 8, rect_n = 9;
 
             // Eleven-bullet slices: 5 fit in 60, indices 0 to 54.
-            for (byte r = 10; r < bullets.Count; r = (byte)(r + 11))
+            for (byte r = 10; r < bullets.Count; r += 11)
             {
                 if ((!bullets[i].activeInHierarchy && !bullets[j].activeInHierarchy) && (!bullets[k].activeInHierarchy && !bullets[l].activeInHierarchy) && (!bullets[m].activeInHierarchy && !bullets[n].activeInHierarchy)
                    && (!bullets[o].activeInHierarchy && !bullets[p].activeInHierarchy) && (!bullets[q].activeInHierarchy && !bullets[rect_n].activeInHierarchy) && (!bullets[r].activeInHierarchy))
@@ -458,16 +458,16 @@ public class Shooter : MonoBehaviour
                     break;
 
                 }
-                i = (byte)(i + 11);
-                j = (byte)(j + 11);
-                k = (byte)(k + 11);
-                l = (byte)(l + 11);
-                m = (byte)(m + 11);
-                n = (byte)(n + 11);
-                o = (byte)(o + 11);
-                p = (byte)(p + 11);
-                q = (byte)(q + 11);
-                rect_n = (byte)(rect_n + 11);
+                i += 11;
+                j += 11;
+                k += 11;
+                l += 11;
+                m += 11;
+                n += 11;
+                o += 11;
+                p += 11;
+                q += 11;
+                rect_n += 11;
 
             }
         }
@@ -478,7 +478,7 @@ public class Shooter : MonoBehaviour
             {
             byte i = 0, j = 1, k = 2, l = 3, m = 4, n = 5, o = 6, p = 7, q = 8, rect_n = 9, s = 10, t = 11;
 
-            for (byte u = 12; u < bullets.Count; u = (byte)(u + 13))
+            for (byte u = 12; u < bullets.Count; u += 13)
             {
                 if ((!bullets[i].activeInHierarchy && !bullets[j].activeInHierarchy) && (!bullets[k].activeInHierarchy && !bullets[l].activeInHierarchy) && (!bullets[m].activeInHierarchy && !bullets[n].activeInHierarchy)
                    && (!bullets[o].activeInHierarchy && !bullets[p].activeInHierarchy) && (!bullets[q].activeInHierarchy && !bullets[rect_n].activeInHierarchy) && (!bullets[s].activeInHierarchy && !bullets[t].activeInHierarchy) && (!bullets[u].activeInHierarchy))
@@ -532,18 +532,18 @@ public class Shooter : MonoBehaviour
                     break;
 
                 }
-                i = (byte)(i + 13);
-                j = (byte)(j + 13);
-                k = (byte)(k + 13);
-                l = (byte)(l + 13);
-                m = (byte)(m + 13);
-                n = (byte)(n + 13);
-                o = (byte)(o + 13);
-                p = (byte)(p + 13);
-                q = (byte)(q + 13);
-                rect_n = (byte)(rect_n + 13);
-                s = (byte)(s + 13);
-                t = (byte)(t + 13);
+                i += 13;
+                j += 13;
+                k += 13;
+                l += 13;
+                m += 13;
+                n += 13;
+                o += 13;
+                p += 13;
+                q += 13;
+                rect_n += 13;
+                s += 13;
+                t += 13;
             }
         }
 
@@ -557,10 +557,7 @@ public class Shooter : MonoBehaviour
     /// </summary>
     public virtual void FireOrb()
     {
-        PowerBoostBullet1 orb1;
-
-        orb1 = Instantiate(power_boost_bullet1, muzzle.position, Quaternion.Euler(0, 0, 0));
-
+        Instantiate(power_boost_bullet1, muzzle.position, Quaternion.Euler(0, 0, 0));
     }
 
     /// <summary>
@@ -569,15 +566,9 @@ public class Shooter : MonoBehaviour
     /// </summary>
     public virtual void FireSuperBoost()
     {
-        GameObject BoostBullet1;
-
-        BoostBullet1 = Instantiate(SuperBoost, muzzle.position, Quaternion.Euler(0, 0, 0));
-        GameObject BoostBullet2;
-
-        BoostBullet2 = Instantiate(SuperBoost, muzzle.position, Quaternion.Euler(0, 0, 15));
-        GameObject BoostBullet3;
-
-        BoostBullet3 = Instantiate(SuperBoost, muzzle.position, Quaternion.Euler(0, 0, -15));
+        Instantiate(SuperBoost, muzzle.position, Quaternion.Euler(0, 0, 0));
+        Instantiate(SuperBoost, muzzle.position, Quaternion.Euler(0, 0, 15));
+        Instantiate(SuperBoost, muzzle.position, Quaternion.Euler(0, 0, -15));
 
         BoostBlaster.Play();
     }
