@@ -60,7 +60,7 @@ public class Enemy : AI
 		ExplosionSound = ExplosionSoundObject.GetComponent <AudioSource>();
 		rotation_speed = 1.5f;
 		is_object_destroyed = false;
-		health = 5;
+		health = max_health;
 		// Health checks, cleanup and firing run ten times a second rather than every frame; the
 		// first call happens immediately.
 		InvokeRepeating("SlowUpdate", 0, 0.1f);

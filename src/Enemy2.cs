@@ -46,7 +46,7 @@ public class Enemy2 : AI
 	
 	private void Start()
 	{	
-		health = 20f;
+		health = max_health;
 		HealthBarImage = HealthBarObject.GetComponent<Image>();
 		Rend = Mesh.GetComponent<SpriteRenderer>();
 		Collider = GetComponent<Collider>();

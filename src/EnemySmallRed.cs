@@ -55,7 +55,7 @@ public class EnemySmallRed : AI
 		{	
 			PlayerTransform = GameObject.Find ("RocketCollider").GetComponent <Transform> ();
 		}	
-		health = 2;
+		health = max_health;
 		
 		InvokeRepeating("SlowUpdate", 0, 0.1f);
 	}

@@ -66,15 +66,15 @@ public class EnemySpawn : MonoBehaviour
     {
         byte x = 0;
         byte y = 0;
-        if (wave >= 1 && wave <= 1)
+        if (wave == 1)
         {
             y = 1;
         }
-        else if (wave >= 2 && wave <= 2)
+        else if (wave == 2)
         {
             y = 2;
         }
-        else if (wave >= 3 && wave <= 3)
+        else if (wave == 3)
         {
             y = 3;
         }
