@@ -121,9 +121,9 @@ public class Enemy : AI
 			Controls.total_number_of_enemies_killed++;
 			Controls.number_of_small_enemies_killed++;
 			ExplosionSound.Play();
-			Instantiate(Explosion2, new Vector3(base.transform.position.x - 0.6f, base.transform.position.y + 0.3f, base.transform.position.z), base.transform.rotation);
-			Instantiate(NewPowerOrb, new Vector3(base.transform.position.x + 0.5f, base.transform.position.y - 0.4f, base.transform.position.z), base.transform.rotation);
-			Instantiate(NewPointsText, base.transform.position, base.transform.rotation);
+			Instantiate(Explosion2, new Vector3(transform.position.x - 0.6f, transform.position.y + 0.3f, transform.position.z), transform.rotation);
+			Instantiate(NewPowerOrb, new Vector3(transform.position.x + 0.5f, transform.position.y - 0.4f, transform.position.z), transform.rotation);
+			Instantiate(NewPointsText, transform.position, transform.rotation);
 			// Set after the points text is created; whatever reads this static must run after
 			// Instantiate for the text to show this enemy's value.
 			PointsScript.points = enemy_points;
@@ -160,7 +160,7 @@ public class Enemy : AI
 		
 		// Leaving the screen on the left removes the ship without scoring; a ship killed on this
 		// tick has already been counted down.
-		if (base.transform.position.x < -3 && !is_object_destroyed)
+		if (transform.position.x < -3 && !is_object_destroyed)
 		{
 			Destroy(gameObject);
 			Controls.enemies_count--;
@@ -183,7 +183,7 @@ public class Enemy : AI
 	private void Update()
 	{	
 		shoot_time -= Time.deltaTime;
-		base.transform.Translate((Vector2.left * horizontal_speed) * Time.deltaTime);
+		transform.Translate((Vector2.left * horizontal_speed) * Time.deltaTime);
 	}
 	
 	private void Fire()

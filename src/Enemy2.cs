@@ -105,9 +105,9 @@ public class Enemy2 : AI
 			Controls.total_number_of_enemies_killed++;
 			Controls.number_of_small_enemies2_killed++;
 			ExplosionSound.Play();
-			Instantiate(Explosion2, new Vector3(base.transform.position.x - 0.8f, base.transform.position.y + 0.2f, base.transform.position.z), transform.rotation);
-			Instantiate(NewPowerOrb, new Vector3(base.transform.position.x - 0.8f, base.transform.position.y + 0.2f, base.transform.position.z), transform.rotation);
-			Instantiate(NewPointsText, base.transform.position, base.transform.rotation);
+			Instantiate(Explosion2, new Vector3(transform.position.x - 0.8f, transform.position.y + 0.2f, transform.position.z), transform.rotation);
+			Instantiate(NewPowerOrb, new Vector3(transform.position.x - 0.8f, transform.position.y + 0.2f, transform.position.z), transform.rotation);
+			Instantiate(NewPointsText, transform.position, transform.rotation);
 			PointsScript.points = enemy2_points;
 			Destroy(gameObject);
 			Controls.enemies_count--;
@@ -126,7 +126,7 @@ public class Enemy2 : AI
 			Controls.total_number_of_enemies_killed++;
 			Controls.number_of_small_enemies2_killed++;
 			ExplosionSound.Play();
-			Instantiate(Explosion2, new Vector3(base.transform.position.x - 0.8f, base.transform.position.y + 0.2f, base.transform.position.z), base.transform.rotation);
+			Instantiate(Explosion2, new Vector3(transform.position.x - 0.8f, transform.position.y + 0.2f, transform.position.z), transform.rotation);
 			Destroy(gameObject);
 			Controls.enemies_count--;
 			is_object_destroyed = true;
@@ -143,7 +143,7 @@ public class Enemy2 : AI
 
 	private void Update()
 	{
-		base.transform.Translate((Vector3.left * horizontal_speed) * Time.deltaTime);
+		transform.Translate((Vector3.left * horizontal_speed) * Time.deltaTime);
 	}
 	
 	private void SlowUpdate()
@@ -154,7 +154,7 @@ public class Enemy2 : AI
 		
 		// Runs before the health check, so an enemy that leaves the screen on the same tick it
 		// dies takes the no-score path.
-		if (base.transform.position.x < 0) 
+		if (transform.position.x < 0) 
 		{
 			DestroySelf ();
 		}
@@ -177,7 +177,7 @@ public class Enemy2 : AI
 	
 	private void Update60()
 	{
-			base.transform.Translate((Vector2.left * horizontal_speed) * Time.deltaTime);
+			transform.Translate((Vector2.left * horizontal_speed) * Time.deltaTime);
 	}
 	
 	private void Fire()

@@ -115,10 +115,10 @@ public class EnemyMiniRed : AI
 			Controls.total_number_of_enemies_killed++;
 			Controls.number_of_mini_enemies_killed++;
 			ExplosionSound.Play();
-			Instantiate(Explosion2, new Vector3(base.transform.position.x - 0.6f, base.transform.position.y - 0.3f, base.transform.position.z), transform.rotation);
+			Instantiate(Explosion2, new Vector3(transform.position.x - 0.6f, transform.position.y - 0.3f, transform.position.z), transform.rotation);
 			// Points text is always upright, regardless of the ship's homing rotation.
-			Instantiate(NewPointsText, base.transform.position, Quaternion.Euler (0, 0, 0));
-			Instantiate(NewPowerOrb, new Vector3(base.transform.position.x + 0.2f, base.transform.position.y, base.transform.position.z), base.transform.rotation);
+			Instantiate(NewPointsText, transform.position, Quaternion.Euler (0, 0, 0));
+			Instantiate(NewPowerOrb, new Vector3(transform.position.x + 0.2f, transform.position.y, transform.position.z), transform.rotation);
 			PointsScript.points = enemy_points;
 			Destroy(gameObject);
 			Controls.enemies_count--;

@@ -107,9 +107,9 @@ public class EnemySmallRed : AI
 			Controls.total_number_of_enemies_killed++;
 			Controls.number_of_small_red_enemies_killed++;
 			ExplosionSound.Play();
-			Instantiate(Explosion2, base.transform.position, transform.rotation);
-			Instantiate(NewPowerOrb, new Vector3(base.transform.position.x - 0.3f, base.transform.position.y + 0.4f, base.transform.position.z), base.transform.rotation);
-			Instantiate(NewPointsText, base.transform.position, Quaternion.Euler (0, 0, 0));
+			Instantiate(Explosion2, transform.position, transform.rotation);
+			Instantiate(NewPowerOrb, new Vector3(transform.position.x - 0.3f, transform.position.y + 0.4f, transform.position.z), transform.rotation);
+			Instantiate(NewPointsText, transform.position, Quaternion.Euler (0, 0, 0));
 			PointsScript.points = enemy_points;
 			Destroy(gameObject);
 			Controls.enemies_count--;
@@ -141,7 +141,7 @@ public class EnemySmallRed : AI
 		
 		// Leaving the screen removes the ship without scoring; a ship killed on this tick has
 		// already been counted down.
-		if (base.transform.position.x < -3 && !is_object_destroyed)
+		if (transform.position.x < -3 && !is_object_destroyed)
 		{
 			Destroy(gameObject);
 			Controls.enemies_count--;
@@ -155,18 +155,18 @@ public class EnemySmallRed : AI
 	
 	private void Update()
 	{
-		base.transform.Translate((Vector2.left * horizontal_speed) * Time.deltaTime);
+		transform.Translate((Vector2.left * horizontal_speed) * Time.deltaTime);
 
 		// Unity's null check also turns false after the player object is destroyed, so homing
 		// stops.
 		if (PlayerTransform)
 		{
-			if(base.transform.position.x > PlayerTransform.position.x)
+			if(transform.position.x > PlayerTransform.position.x)
 			{
 				// Homing applies only while the ship is ahead of the player; once past, it just
 				// flies left. It adds to the leftward translate, so the closing speed is up to
 				// twice horizontal_speed.
-				base.transform.position = Vector3.MoveTowards (base.transform.position, PlayerTransform.position, horizontal_speed * Time.deltaTime);
+				transform.position = Vector3.MoveTowards (transform.position, PlayerTransform.position, horizontal_speed * Time.deltaTime);
 			}
 		}
 	}
