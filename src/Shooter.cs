@@ -301,15 +301,15 @@ public class Shooter : MonoBehaviour
 
        if (power_ups == 2) // level 2
         {
-            // Seven-bullet slice; rect_n is the last index but the loop guards m, so at m 53
-            // rect_n reaches 55 and still fits in 60. A smaller pool could index past its end.
-            byte i = 0, j = 1, k = 2, l = 3, m = 4, n = 5, rect_n = 6;
+            // Seven-bullet slice; o is the last index but the loop guards m, so at m 53
+            // o reaches 55 and still fits in 60. A smaller pool could index past its end.
+            byte i = 0, j = 1, k = 2, l = 3, m = 4, n = 5, o = 6;
 
             // The only level using a while loop. Eight slices fit in 60 bullets, ending at index
             // 55.
             while (m < bullets.Count)
             {
-                if ((!bullets[i].activeInHierarchy && !bullets[j].activeInHierarchy) && (!bullets[k].activeInHierarchy && !bullets[l].activeInHierarchy) && (!bullets[m].activeInHierarchy && !bullets[n].activeInHierarchy && !bullets[rect_n].activeInHierarchy))
+                if ((!bullets[i].activeInHierarchy && !bullets[j].activeInHierarchy) && (!bullets[k].activeInHierarchy && !bullets[l].activeInHierarchy) && (!bullets[m].activeInHierarchy && !bullets[n].activeInHierarchy && !bullets[o].activeInHierarchy))
                     {
                         bullets[i].transform.position = muzzle.position;
                         bullets[i].transform.rotation = muzzle.rotation;
@@ -326,8 +326,8 @@ public class Shooter : MonoBehaviour
 
                         bullets[n].transform.position = muzzle2.position;
                         bullets[n].transform.eulerAngles = new Vector3(-15, 90, 0);
-                        bullets[rect_n].transform.position = muzzle3.position;
-                        bullets[rect_n].transform.eulerAngles = new Vector3(15, 90, 0);
+                        bullets[o].transform.position = muzzle3.position;
+                        bullets[o].transform.eulerAngles = new Vector3(15, 90, 0);
                     
                         bullets[i].SetActive(true);
                         bullets[j].SetActive(true);
@@ -335,7 +335,7 @@ public class Shooter : MonoBehaviour
                         bullets[l].SetActive(true);
                         bullets[m].SetActive(true);
                         bullets[n].SetActive(true);
-                        bullets[rect_n].SetActive(true);
+                        bullets[o].SetActive(true);
                         break;
 
                     }
@@ -345,7 +345,7 @@ public class Shooter : MonoBehaviour
                 l += 7;
                 m += 7;
                 n += 7;
-                rect_n += 7;
+                o += 7;
             }
         }
 
@@ -408,13 +408,13 @@ public class Shooter : MonoBehaviour
         if (power_ups == 4) // level 4
         {
 
-            byte i = 0, j = 1, k = 2, l = 3, m = 4, n = 5, o = 6, p = 7, q = 8, rect_n = 9;
+            byte i = 0, j = 1, k = 2, l = 3, m = 4, n = 5, o = 6, p = 7, q = 8, r = 9;
 
             // Eleven-bullet slices: 5 fit in 60, indices 0 to 54.
-            for (byte r = 10; r < bullets.Count; r += 11)
+            for (byte s = 10; s < bullets.Count; s += 11)
             {
                 if ((!bullets[i].activeInHierarchy && !bullets[j].activeInHierarchy) && (!bullets[k].activeInHierarchy && !bullets[l].activeInHierarchy) && (!bullets[m].activeInHierarchy && !bullets[n].activeInHierarchy)
-                   && (!bullets[o].activeInHierarchy && !bullets[p].activeInHierarchy) && (!bullets[q].activeInHierarchy && !bullets[rect_n].activeInHierarchy) && (!bullets[r].activeInHierarchy))
+                   && (!bullets[o].activeInHierarchy && !bullets[p].activeInHierarchy) && (!bullets[q].activeInHierarchy && !bullets[r].activeInHierarchy) && (!bullets[s].activeInHierarchy))
                 {
                     bullets[i].transform.position = muzzle.position;
                     bullets[i].transform.rotation = muzzle.rotation;
@@ -439,10 +439,10 @@ public class Shooter : MonoBehaviour
                     bullets[q].transform.position = muzzle3.position;
                     bullets[q].transform.eulerAngles = new Vector3(30, 90, 0);
 
-                    bullets[rect_n].transform.position = muzzle2.position;
-                    bullets[rect_n].transform.eulerAngles = new Vector3(-40, 90, 0);
-                    bullets[r].transform.position = muzzle3.position;
-                    bullets[r].transform.eulerAngles = new Vector3(40, 90, 0);
+                    bullets[r].transform.position = muzzle2.position;
+                    bullets[r].transform.eulerAngles = new Vector3(-40, 90, 0);
+                    bullets[s].transform.position = muzzle3.position;
+                    bullets[s].transform.eulerAngles = new Vector3(40, 90, 0);
 
                     bullets[i].SetActive(true);
                     bullets[j].SetActive(true);
@@ -453,8 +453,8 @@ public class Shooter : MonoBehaviour
                     bullets[o].SetActive(true);
                     bullets[p].SetActive(true);
                     bullets[q].SetActive(true);
-                    bullets[rect_n].SetActive(true);
                     bullets[r].SetActive(true);
+                    bullets[s].SetActive(true);
                     break;
 
                 }
@@ -467,7 +467,7 @@ public class Shooter : MonoBehaviour
                 o += 11;
                 p += 11;
                 q += 11;
-                rect_n += 11;
+                r += 11;
 
             }
         }
@@ -476,12 +476,12 @@ public class Shooter : MonoBehaviour
         // to 51.
         if (power_ups >= 5) // Level 5
             {
-            byte i = 0, j = 1, k = 2, l = 3, m = 4, n = 5, o = 6, p = 7, q = 8, rect_n = 9, s = 10, t = 11;
+            byte i = 0, j = 1, k = 2, l = 3, m = 4, n = 5, o = 6, p = 7, q = 8, r = 9, s = 10, t = 11;
 
             for (byte u = 12; u < bullets.Count; u += 13)
             {
                 if ((!bullets[i].activeInHierarchy && !bullets[j].activeInHierarchy) && (!bullets[k].activeInHierarchy && !bullets[l].activeInHierarchy) && (!bullets[m].activeInHierarchy && !bullets[n].activeInHierarchy)
-                   && (!bullets[o].activeInHierarchy && !bullets[p].activeInHierarchy) && (!bullets[q].activeInHierarchy && !bullets[rect_n].activeInHierarchy) && (!bullets[s].activeInHierarchy && !bullets[t].activeInHierarchy) && (!bullets[u].activeInHierarchy))
+                   && (!bullets[o].activeInHierarchy && !bullets[p].activeInHierarchy) && (!bullets[q].activeInHierarchy && !bullets[r].activeInHierarchy) && (!bullets[s].activeInHierarchy && !bullets[t].activeInHierarchy) && (!bullets[u].activeInHierarchy))
                 {
                     bullets[i].transform.position = muzzle.position;
                     bullets[i].transform.rotation = muzzle.rotation;
@@ -506,8 +506,8 @@ public class Shooter : MonoBehaviour
                     bullets[q].transform.position = muzzle3.position;
                     bullets[q].transform.eulerAngles = new Vector3(30, 90, 0);
 
-                    bullets[rect_n].transform.position = muzzle2.position;
-                    bullets[rect_n].transform.eulerAngles = new Vector3(-40, 90, 0);
+                    bullets[r].transform.position = muzzle2.position;
+                    bullets[r].transform.eulerAngles = new Vector3(-40, 90, 0);
                     bullets[s].transform.position = muzzle3.position;
                     bullets[s].transform.eulerAngles = new Vector3(40, 90, 0);
 
@@ -525,7 +525,7 @@ public class Shooter : MonoBehaviour
                     bullets[o].SetActive(true);
                     bullets[p].SetActive(true);
                     bullets[q].SetActive(true);
-                    bullets[rect_n].SetActive(true);
+                    bullets[r].SetActive(true);
                     bullets[s].SetActive(true);
                     bullets[t].SetActive(true);
                     bullets[u].SetActive(true);
@@ -541,7 +541,7 @@ public class Shooter : MonoBehaviour
                 o += 13;
                 p += 13;
                 q += 13;
-                rect_n += 13;
+                r += 13;
                 s += 13;
                 t += 13;
             }
