@@ -96,7 +96,7 @@ public class BigEnemy : MonoBehaviour {
         if (health <= 0 || Controls.is_bombing)
         {
 
-            DestroyObject2();
+            Die();
             is_object_destroyed = true;
         }
         // Cuts the explosion sound off after one second of playback.
@@ -151,7 +151,7 @@ public class BigEnemy : MonoBehaviour {
     /// <summary>
     /// Scores the kill, spawns the explosion and points text, then destroys the boss.
     /// </summary>
-    void DestroyObject2()
+    void Die()
     {
         ScoringSystem.the_score += enemy_points;
         Controls.total_number_of_enemies_killed++;

@@ -111,7 +111,7 @@ public class Enemy : AI
 		}
 	}
 	
-	private void DestroyObject2()
+	private void Die()
 	{
 		// Guard so score, kill counters and drops happen once even though SlowUpdate keeps calling
 		// this until the object is actually gone.
@@ -154,7 +154,7 @@ public class Enemy : AI
 		// An active bomb kills every enemy regardless of health.
 		if(health <= 0 || Controls.is_bombing)
 		{
-			DestroyObject2 ();
+			Die ();
 			is_object_destroyed = true;
 		}
 		

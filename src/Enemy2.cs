@@ -95,7 +95,7 @@ public class Enemy2 : AI
 		}
 	}
 	
-	private void DestroyObject2()
+	private void Die()
 	{
 		if (!is_object_destroyed)
 		{
@@ -168,7 +168,7 @@ public class Enemy2 : AI
 			// check and is_object_destroyed are both set here so the kill is handled only once.
 			if (check == false)
 			{
-				DestroyObject2 ();
+				Die ();
 				check = true;
 				is_object_destroyed = true;
 			}

@@ -107,7 +107,7 @@ public class EnemyMiniRed : AI
 		/// Unlike the other enemies, this one has no off-screen removal, so it is only removed by
 		/// dying.
 		/// </summary>
-		private void DestroyObject2()
+		private void Die()
 	{
 		if (!is_object_destroyed)
 		{
@@ -129,7 +129,7 @@ public class EnemyMiniRed : AI
 	{
 		if(health <= 0 || Controls.is_bombing)
 		{
-			DestroyObject2 ();
+			Die ();
 			is_object_destroyed = true;
 		}
 	}

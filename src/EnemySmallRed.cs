@@ -99,7 +99,7 @@ public class EnemySmallRed : AI
 		}
 	}
 
-	private void DestroyObject2()
+	private void Die()
 	{
 		if (!is_object_destroyed)
 		{
@@ -135,7 +135,7 @@ public class EnemySmallRed : AI
 		
 		if(health <= 0 || Controls.is_bombing)
 		{
-			DestroyObject2 ();
+			Die ();
 			is_object_destroyed = true;
 		}
 		
