@@ -42,7 +42,7 @@ public class Controls : MonoBehaviour {
 	public static string weapon_colour = "blue";
 	private byte number_of_bombs = 3;
 	private byte random_y_pos;
-	private bool display_shop_check2;
+	private bool shop_countdown_check;
 	private bool warning_flash_check;
 	private bool stop_warning_flash_check;
 	private bool wave_check;
@@ -262,9 +262,9 @@ public class Controls : MonoBehaviour {
 			
 			WaveNumberUI.text = "Wave " + wave;
 			EnemiesCountUI.text = "Enemies " + enemies_count;
-			if (display_shop_check == true && display_shop_check2 == false) {
+			if (display_shop_check == true && shop_countdown_check == false) {
 				StartCoroutine (ShopCountdown ());
-				display_shop_check2 = true;
+				shop_countdown_check = true;
 			}
 			ShopCountdownText.text = "Next Wave Starts In... " + shop_countdown;
 			if (health > 0) {
@@ -560,7 +560,7 @@ public class Controls : MonoBehaviour {
 	}
 	IEnumerator DisplayWave () {
 		display_shop_check = false;
-		display_shop_check2 = false;
+		shop_countdown_check = false;
 		PreStage (wave);
 		yield return new WaitForSeconds (3.0f);
 		StartCoroutine (DisplaySurvive ());
