@@ -495,7 +495,7 @@ public class Controls : MonoBehaviour {
 	}
 	/// <summary>
 	/// Moves to the next wave and clears the pre-stage flags so FixedUpdate opens the shop; the
-	/// timer fields reset here are not read in the shown code.
+	/// timer and check fields reset here are never read.
 	/// </summary>
 	void ResetWave() {
 		wave += 1;
